@@ -1,0 +1,5 @@
+namespace Zalvotia.Ics.EquipmentManagement.BaseInfo.EquipmentCategorys.Dtos;
+
+public class UpdateEquipmentCategoryDto : CreateEquipmentCategoryDto
+{
+}

@@ -1,0 +1,5 @@
+namespace Zalvotia.Ics.EquipmentManagement.BaseInfo.EquipmentNames.Dtos;
+
+public class UpdateEquipmentNameDto : CreateEquipmentNameDto
+{
+}

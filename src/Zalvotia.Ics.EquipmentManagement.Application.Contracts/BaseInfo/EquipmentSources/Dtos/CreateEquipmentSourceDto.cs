@@ -1,0 +1,8 @@
+namespace Zalvotia.Ics.EquipmentManagement.BaseInfo.EquipmentSources.Dtos;
+
+public class CreateEquipmentSourceDto
+{
+    public string Name { get; set; }
+
+    public string No { get; set; }
+}

@@ -1,0 +1,11 @@
+using System;
+using Volo.Abp.Application.Dtos;
+
+namespace Zalvotia.Ics.EquipmentManagement.BaseInfo.EquipmentSources.Dtos;
+
+public class EquipmentSourceDto : EntityDto<Guid>
+{
+    public string Name { get; set; }
+
+    public string No { get; set; }
+}

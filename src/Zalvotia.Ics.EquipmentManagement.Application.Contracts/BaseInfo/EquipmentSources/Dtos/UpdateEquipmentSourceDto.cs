@@ -1,0 +1,5 @@
+namespace Zalvotia.Ics.EquipmentManagement.BaseInfo.EquipmentSources.Dtos;
+
+public class UpdateEquipmentSourceDto : CreateEquipmentSourceDto
+{
+}

@@ -1,0 +1,5 @@
+namespace Zalvotia.Ics.EquipmentManagement.EquipmentManage.EquipmentInOutRecords.Dtos;
+
+public class UpdateEquipmentInOutRecordDto : CreateEquipmentInOutRecordDto
+{
+}

@@ -1,0 +1,5 @@
+namespace Zalvotia.Ics.EquipmentManagement.EquipmentManage.EquipmentInfos.Dtos;
+
+public class UpdateEquipmentInfoDto : CreateEquipmentInfoDto
+{
+}

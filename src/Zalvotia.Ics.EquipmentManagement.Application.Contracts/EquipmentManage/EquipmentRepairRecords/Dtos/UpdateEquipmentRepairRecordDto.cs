@@ -1,0 +1,5 @@
+namespace Zalvotia.Ics.EquipmentManagement.EquipmentManage.EquipmentRepairRecords.Dtos;
+
+public class UpdateEquipmentRepairRecordDto : CreateEquipmentRepairRecordDto
+{
+}

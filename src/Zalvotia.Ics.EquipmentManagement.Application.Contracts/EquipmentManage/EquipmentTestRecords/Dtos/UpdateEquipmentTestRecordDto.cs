@@ -1,0 +1,5 @@
+namespace Zalvotia.Ics.EquipmentManagement.EquipmentManage.EquipmentTestRecords.Dtos;
+
+public class UpdateEquipmentTestRecordDto : CreateEquipmentTestRecordDto
+{
+}

@@ -1,0 +1,8 @@
+using System;
+using Volo.Abp.Domain.Repositories;
+
+namespace Zalvotia.Ics.EquipmentManagement.BaseInfo.EquipmentNames;
+
+public interface IEquipmentNameRepository : IRepository<EquipmentName, Guid>
+{
+}

@@ -1,0 +1,8 @@
+using System;
+using Volo.Abp.Domain.Repositories;
+
+namespace Zalvotia.Ics.EquipmentManagement.EquipmentManage.EquipmentInfos;
+
+public interface IEquipmentInfoRepository : IRepository<EquipmentInfo, Guid>
+{
+}

@@ -1,0 +1,8 @@
+using Volo.Abp.Localization;
+
+namespace Zalvotia.Ics.EquipmentManagement.Localization;
+
+[LocalizationResourceName("EquipmentManagement")]
+public class EquipmentManagementResource
+{
+}
