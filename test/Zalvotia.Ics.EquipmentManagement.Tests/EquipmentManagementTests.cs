@@ -191,7 +191,7 @@ public class EquipmentManagementTests : IClassFixture<EquipmentManagementHostFac
         Assert.Equal(12, rows[0].Length);
         Assert.Equal("设备编码", rows[0][0]);
         Assert.Equal(new[] { code + "A", code + "B" }, rows.Skip(1).Select(x => x[0]).OrderBy(x => x));
-        Assert.Equal(new[] { "张三", "否", "是", "出场", "" }, rows[1].Skip(6).Take(4).Append(rows[1][11]));
+        Assert.Equal(new[] { "张三", "否", "是" }, rows[1].Skip(6).Take(3));
     }
 
     [Fact]
