@@ -9,6 +9,7 @@ using System.Net.Http.Json;
 using System.Text.Json;
 using System.Text.Json.Nodes;
 using System.Threading.Tasks;
+using Microsoft.AspNetCore.Authorization;
 using Microsoft.Extensions.DependencyInjection;
 using NPOI.XSSF.UserModel;
 using Xunit;
@@ -55,14 +56,16 @@ public class EquipmentManagementTests : IClassFixture<EquipmentManagementHostFac
     }
 
     [Fact]
-    public async Task ImportSources_Reports_A_Row_With_An_Empty_Cell_And_Imports_The_Others()
+    public async Task ImportSources_Reports_Missing_Blank_And_Numeric_Cells_Reads_Past_A_Blank_Row_And_Imports_The_Others()
     {
         var no = Unique();
-        var file = await UploadAsync(CreateXlsx(new[] { "Name", "No" }, new[] { "自有", no }, new[] { "坏行", null }, new[] { "租赁", no }));
+        var file = await UploadAsync(CreateXlsx(new[] { "Name", "No" }, new[] { "自有", no }, new[] { "坏行", null },
+            new[] { "空编码", " " }, new object[] { 123d, no }, null, new[] { "租赁", no }));
 
         var result = await SendAsync(HttpMethod.Post, "equipment-source/import-create-or-update-equipment-sources", file);
 
         Assert.StartsWith("第3行数据：", result);
+        Assert.Contains("第4行数据：No\r\n第5行数据：", result);
         Assert.Contains("有2条数据被成功导入！", result);
         Assert.Equal(2, (int)(await JsonAsync(HttpMethod.Get, $"equipment-source?no={no}"))["totalCount"]);
     }
@@ -246,6 +249,23 @@ public class EquipmentManagementTests : IClassFixture<EquipmentManagementHostFac
     }
 
     [Fact]
+    public async Task Without_The_Equipment_Permissions_AllLists_Export_Setting_And_BatchInOut_Are_Refused()
+    {
+        var equipmentId = (await CreateEquipmentAsync(Unique(), "2026-01-05T00:00:00"))["id"];
+        var client = _factory.WithWebHostBuilder(builder => builder.ConfigureServices(services =>
+            services.AddSingleton<IAuthorizationHandler, DenyEveryoneHandler>())).CreateClient();
+
+        foreach (var url in new[] { "equipment-info/all-list", "equipment-info/equipment-infos-to-excel", "equipment-info/setting-value?settingName=App.Name", "equipment-in-out-record/all-list" })
+        {
+            Assert.Equal(HttpStatusCode.Forbidden, (await client.GetAsync("/api/app/" + url)).StatusCode);
+        }
+
+        var batch = JsonContent.Create(new { equipmentInfoIds = new[] { equipmentId }, inOutState = 2, inOrOutTime = "2026-03-01" });
+        Assert.Equal(HttpStatusCode.Forbidden, (await client.PostAsync("/api/app/equipment-in-out-record/in-out-records", batch)).StatusCode);
+        Assert.Equal(1, (int)(await JsonAsync(HttpMethod.Get, $"equipment-info/{equipmentId}"))["currentInOutState"]);
+    }
+
+    [Fact]
     public async Task RepairRecords_Crud_With_Files_And_Whole_Day_Dates()
     {
         var equipmentId = (await CreateEquipmentAsync(Unique(), "2026-01-05T00:00:00"))["id"];
@@ -283,6 +303,15 @@ public class EquipmentManagementTests : IClassFixture<EquipmentManagementHostFac
         Assert.Equal(bytes, await response.Content.ReadAsByteArrayAsync());
         Assert.Equal(XlsxType, response.Content.Headers.ContentType.MediaType);
         Assert.Equal("data.xlsx", response.Content.Headers.ContentDisposition.FileName);
+    }
+
+    private class DenyEveryoneHandler : IAuthorizationHandler
+    {
+        public Task HandleAsync(AuthorizationHandlerContext context)
+        {
+            context.Fail();
+            return Task.CompletedTask;
+        }
     }
 
     private static string Unique() => Guid.NewGuid().ToString("N")[..8];
@@ -327,18 +356,28 @@ public class EquipmentManagementTests : IClassFixture<EquipmentManagementHostFac
         });
     }
 
-    private static byte[] CreateXlsx(params string[][] rows)
+    /* A null row is left out of the sheet; a double is written as a number. */
+    private static byte[] CreateXlsx(params object[][] rows)
     {
         var workbook = new XSSFWorkbook();
         var sheet = workbook.CreateSheet();
         for (var i = 0; i < rows.Length; i++)
         {
+            if (rows[i] == null)
+            {
+                continue;
+            }
+
             var row = sheet.CreateRow(i);
             for (var j = 0; j < rows[i].Length; j++)
             {
-                if (rows[i][j] != null)
+                if (rows[i][j] is double number)
                 {
-                    row.CreateCell(j).SetCellValue(rows[i][j]);
+                    row.CreateCell(j).SetCellValue(number);
+                }
+                else if (rows[i][j] != null)
+                {
+                    row.CreateCell(j).SetCellValue((string)rows[i][j]);
                 }
             }
         }

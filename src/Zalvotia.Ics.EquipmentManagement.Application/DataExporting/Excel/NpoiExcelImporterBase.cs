@@ -52,7 +52,7 @@ public abstract class NpoiExcelImporterBase<TEntity>
             {
                 try
                 {
-                    var entityResult = processExcelRow(worksheet, index++);
+                    var entityResult = processExcelRow(worksheet, ((IRow)rowEnumerator.Current).RowNum);
 
                     if (entityResult != null)
                     {
@@ -121,6 +121,6 @@ public abstract class NpoiExcelImporterBase<TEntity>
     {
         var firstCell = worksheet.GetRow(row)?.Cells.FirstOrDefault();
 
-        return firstCell == null || string.IsNullOrWhiteSpace(firstCell.StringCellValue);
+        return firstCell == null || string.IsNullOrWhiteSpace(firstCell.ToString());
     }
 }

@@ -53,6 +53,8 @@ public class EquipmentInOutRecordAppService : CrudAppService<
 
     public virtual async Task<ListResultDto<EquipmentInOutRecordDto>> GetAllListAsync()
     {
+        await CheckGetListPolicyAsync();
+
         var questions = await _repository.GetListAsync();
 
         return new ListResultDto<EquipmentInOutRecordDto>
@@ -63,6 +65,8 @@ public class EquipmentInOutRecordAppService : CrudAppService<
 
     public virtual async Task CreateInOutRecords(CreateInOutRecordsDto createInOutRecordsDto)
     {
+        await CheckCreatePolicyAsync();
+
         var equipmentInOutRecords = new List<EquipmentInOutRecord>();
 
         var equipmentInfos = new List<EquipmentInfo>();

@@ -59,6 +59,7 @@ namespace Zalvotia.Ics.EquipmentManagement.EquipmentManage.EquipmentInfos
 
         public async Task<string> GetSettingValue(string settingName)
         {
+            await CheckGetPolicyAsync();
             return await _settingProvider.GetOrNullAsync(settingName);
         }
 
@@ -253,6 +254,7 @@ namespace Zalvotia.Ics.EquipmentManagement.EquipmentManage.EquipmentInfos
         }
         public virtual async Task<ListResultDto<EquipmentInfoDto>> GetAllListAsync()
         {
+            await CheckGetListPolicyAsync();
             var list = await _repository.GetListAsync();
             return new ListResultDto<EquipmentInfoDto>(
                 ObjectMapper.Map<List<EquipmentInfo>, List<EquipmentInfoDto>>(list)
@@ -326,6 +328,7 @@ namespace Zalvotia.Ics.EquipmentManagement.EquipmentManage.EquipmentInfos
         }
         public virtual async Task<FileInfoModel> GetEquipmentInfosToExcel(EquipmentInfoGetListInput input)
         {
+            await CheckGetListPolicyAsync();
             var dtos = await GetExcelListAsync(input);
             FileInfoModel fileInfoModel = await _equipmentInfoExcelExporter.ExportToFile(dtos);
             return fileInfoModel;

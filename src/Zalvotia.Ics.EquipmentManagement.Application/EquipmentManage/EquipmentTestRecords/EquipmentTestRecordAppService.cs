@@ -48,6 +48,7 @@ namespace Zalvotia.Ics.EquipmentManagement.EquipmentManage.EquipmentTestRecords
         }
         public async virtual Task<ListResultDto<EquipmentTestRecordDto>> GetAllListAsync()
         {
+            await CheckGetListPolicyAsync();
             var entitys = await _repository.GetListAsync();
             return new ListResultDto<EquipmentTestRecordDto>(
                ObjectMapper.Map<List<EquipmentTestRecord>, List<EquipmentTestRecordDto>>(entitys)

@@ -30,6 +30,7 @@ public class EquipmentSourceListExcelDataReader : NpoiExcelImporterBase<ImporEqu
             equipmentSources.ExcelRowIndex = row + 1;
             equipmentSources.Name = GetRequiredValueFromRowOrNull(worksheet, row, 0, "Name", exceptionMessage);
             equipmentSources.No = GetRequiredValueFromRowOrNull(worksheet, row, 1, "No", exceptionMessage);
+            equipmentSources.Exception = exceptionMessage.ToString();
         }
         catch (System.Exception exception)
         {
