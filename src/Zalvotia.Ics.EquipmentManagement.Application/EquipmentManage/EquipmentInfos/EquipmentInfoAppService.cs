@@ -154,7 +154,7 @@ namespace Zalvotia.Ics.EquipmentManagement.EquipmentManage.EquipmentInfos
             var entity = await MapToEntityAsync(input);
             entity.CurrentInOutState = InOutState.InServer;
             entity.SetOperUsers(input.OperUsers);
-            entity.SetFlieModels(input.FileModels);
+            entity.SetFileModels(input.FileModels);
             entity.SetEquipmentImgInfo(input.ImgFileModel);
             TryToSetTenantId(entity);
 
@@ -175,7 +175,7 @@ namespace Zalvotia.Ics.EquipmentManagement.EquipmentManage.EquipmentInfos
             var entity = await GetEntityByIdAsync(id);
             await MapToEntityAsync(input, entity);
             entity.SetOperUsers(input.OperUsers);
-            entity.SetFlieModels(input.FileModels);
+            entity.SetFileModels(input.FileModels);
             entity.SetEquipmentImgInfo(input.ImgFileModel);
 
             await Repository.UpdateAsync(entity, autoSave: true);

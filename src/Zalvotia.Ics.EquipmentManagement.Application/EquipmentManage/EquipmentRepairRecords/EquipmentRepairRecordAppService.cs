@@ -32,21 +32,21 @@ public class EquipmentRepairRecordAppService :
     protected override async Task<EquipmentRepairRecord> MapToEntityAsync(CreateEquipmentRepairRecordDto createInput)
     {
         var entity = await base.MapToEntityAsync(createInput);
-        entity.SetFlieModels(createInput.FileModels);
+        entity.SetFileModels(createInput.FileModels);
         return entity;
     }
 
     protected override async Task MapToEntityAsync(UpdateEquipmentRepairRecordDto updateInput,
         EquipmentRepairRecord entity)
     {
-        entity.SetFlieModels(updateInput.FileModels);
+        entity.SetFileModels(updateInput.FileModels);
         await base.MapToEntityAsync(updateInput, entity);
     }
 
     protected override async Task<EquipmentRepairRecordDto> MapToGetOutputDtoAsync(EquipmentRepairRecord entity)
     {
         var output = await base.MapToGetOutputDtoAsync(entity);
-        output.FileModels = entity.GetFlieModels();
+        output.FileModels = entity.GetFileModels();
         return output;
     }
 

@@ -32,18 +32,18 @@ namespace Zalvotia.Ics.EquipmentManagement.EquipmentManage.EquipmentTestRecords
         protected async override Task<EquipmentTestRecord> MapToEntityAsync(CreateEquipmentTestRecordDto createInput)
         {
             var record= await base.MapToEntityAsync(createInput);
-            record.SetFlieModels(createInput.FileModels);
+            record.SetFileModels(createInput.FileModels);
             return record;
         }
         protected override async Task MapToEntityAsync(UpdateEquipmentTestRecordDto updateInput, EquipmentTestRecord entity)
         {
-            entity.SetFlieModels(updateInput.FileModels);
+            entity.SetFileModels(updateInput.FileModels);
             await base.MapToEntityAsync(updateInput, entity);
         }
         protected async override Task<EquipmentTestRecordDto> MapToGetOutputDtoAsync(EquipmentTestRecord entity)
         {
             var dto = await base.MapToGetOutputDtoAsync(entity);
-            dto.FileModels = entity.GetFlieModels();
+            dto.FileModels = entity.GetFileModels();
             return dto;
         }
         public async virtual Task<ListResultDto<EquipmentTestRecordDto>> GetAllListAsync()

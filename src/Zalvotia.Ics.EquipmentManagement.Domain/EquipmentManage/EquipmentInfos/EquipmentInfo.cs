@@ -35,7 +35,7 @@ public class EquipmentInfo : Entity<Guid>
 
     public string FileModelsJson { get; private set; }
 
-    public void SetFlieModels(List<FileInfoModel> fileModels)
+    public void SetFileModels(List<FileInfoModel> fileModels)
     {
         FileModelsJson = JsonSerializer.Serialize(fileModels);
     }

@@ -21,12 +21,12 @@ public class EquipmentTestRecord : Entity<Guid>
 
     public string FileModelsJson { get; private set; }
 
-    public void SetFlieModels(List<FileInfoModel> fileModels)
+    public void SetFileModels(List<FileInfoModel> fileModels)
     {
         FileModelsJson = JsonSerializer.Serialize(fileModels);
     }
 
-    public List<FileInfoModel> GetFlieModels()
+    public List<FileInfoModel> GetFileModels()
     {
         return JsonSerializer.Deserialize<List<FileInfoModel>>(FileModelsJson ?? "null") ?? new List<FileInfoModel>();
     }
