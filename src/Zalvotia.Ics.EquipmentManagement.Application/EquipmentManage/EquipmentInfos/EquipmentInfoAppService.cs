@@ -128,7 +128,7 @@ namespace Zalvotia.Ics.EquipmentManagement.EquipmentManage.EquipmentInfos
                     equipmentCategory = xyzm.equipmentCategory,
                     equipmentUsePart = xyzm.equipmentUsePart,
                     equipmentSource = xyzm.equipmentSource,
-                    equiupentName = y
+                    equipmentName = y
                 })
                 ;
 
@@ -140,7 +140,7 @@ namespace Zalvotia.Ics.EquipmentManagement.EquipmentManage.EquipmentInfos
             {
                 var dto = ObjectMapper.Map<EquipmentInfo, EquipmentInfoDto>(p.equipmentInfo);
                 dto.EquipmentCategoryName = p.equipmentCategory.Name;
-                dto.EquipmentNameName = p.equiupentName.Name;
+                dto.EquipmentNameName = p.equipmentName.Name;
                 dto.EquipmentSourceName = p.equipmentSource.Name;
                 dto.EquipmentUsePartName = p.equipmentUsePart.Name;
                 result.Add(dto);
@@ -306,7 +306,7 @@ namespace Zalvotia.Ics.EquipmentManagement.EquipmentManage.EquipmentInfos
                     equipmentCategory = xyzm.equipmentCategory,
                     equipmentUsePart = xyzm.equipmentUsePart,
                     equipmentSource = xyzm.equipmentSource,
-                    equiupentName = y
+                    equipmentName = y
                 })
                 ;
 
@@ -318,7 +318,7 @@ namespace Zalvotia.Ics.EquipmentManagement.EquipmentManage.EquipmentInfos
             {
                 var dto = ObjectMapper.Map<EquipmentInfo, EquipmentInfoDto>(p.equipmentInfo);
                 dto.EquipmentCategoryName = p.equipmentCategory.Name;
-                dto.EquipmentNameName = p.equiupentName.Name;
+                dto.EquipmentNameName = p.equipmentName.Name;
                 dto.EquipmentSourceName = p.equipmentSource.Name;
                 dto.EquipmentUsePartName = p.equipmentUsePart.Name;
                 dto.OperUsers = p.equipmentInfo.GetOperUsers();
