@@ -50,18 +50,18 @@ public class EquipmentNameAppService : CrudAppService<EquipmentName, EquipmentNa
             .PageBy(input);
         var queryResult = await AsyncExecuter.ToListAsync(queryAble);
 
-        var staffInfoDtos = new List<EquipmentNameDto>();
+        var equipmentNameDtos = new List<EquipmentNameDto>();
 
         foreach (var item in queryResult)
         {
             var dto = await MapToGetListOutputDtoAsync(item.equipmentName);
             dto.EquipmentCategoryName = item.equipmentCategory.Name;
-            staffInfoDtos.Add(dto);
+            equipmentNameDtos.Add(dto);
         }
 
         return new PagedResultDto<EquipmentNameDto>(
             totalCount,
-            staffInfoDtos
+            equipmentNameDtos
         );
     }
 
@@ -78,19 +78,19 @@ public class EquipmentNameAppService : CrudAppService<EquipmentName, EquipmentNa
 
     public virtual async Task<ListResultDto<EquipmentNameDto>> GetAllListAsync(Guid? equipmentCategoryId)
     {
-        var query = new List<EquipmentName>();
+        List<EquipmentName> equipmentNames;
 
         if (equipmentCategoryId.HasValue)
         {
-            query = await _repository.GetListAsync(p => p.EquipmentCategoryId==equipmentCategoryId);
+            equipmentNames = await _repository.GetListAsync(p => p.EquipmentCategoryId==equipmentCategoryId);
         }
         else
         {
-            query = await _repository.GetListAsync();
+            equipmentNames = await _repository.GetListAsync();
                 
         }
         return new ListResultDto<EquipmentNameDto>(
-            ObjectMapper.Map<List<EquipmentName>, List<EquipmentNameDto>>(query)
+            ObjectMapper.Map<List<EquipmentName>, List<EquipmentNameDto>>(equipmentNames)
         );
     }
 }

@@ -84,26 +84,26 @@ namespace Zalvotia.Ics.EquipmentManagement.BaseInfo.EquipmentSources
             }
 
             await _tempBlobContainer.DeleteAsync(input.FileToken);
-            var invalidUsers = await CreateEquipmentSources(equipmentSources);
-            if (!invalidUsers.Any())
+            var invalidEquipmentSources = await CreateEquipmentSources(equipmentSources);
+            if (!invalidEquipmentSources.Any())
             {
                 return "全部导入成功！";
             }
-            var invalidUserMemoBuilder = new StringBuilder();
-            foreach (var invalidUser in invalidUsers)
+            var invalidEquipmentSourceMemoBuilder = new StringBuilder();
+            foreach (var invalidEquipmentSource in invalidEquipmentSources)
             {
-                invalidUserMemoBuilder.Append($"第{invalidUser.ExcelRowIndex}行数据：{invalidUser.Exception}\r\n");
+                invalidEquipmentSourceMemoBuilder.Append($"第{invalidEquipmentSource.ExcelRowIndex}行数据：{invalidEquipmentSource.Exception}\r\n");
             }
-            if (invalidUsers.Count == equipmentSources.Count)
+            if (invalidEquipmentSources.Count == equipmentSources.Count)
             {
-                invalidUserMemoBuilder.Append("没有一条数据被成功导入！\r\n");
+                invalidEquipmentSourceMemoBuilder.Append("没有一条数据被成功导入！\r\n");
             }
             else
             {
-                invalidUserMemoBuilder.Append($"有{equipmentSources.Count - invalidUsers.Count}条数据被成功导入！\r\n");
+                invalidEquipmentSourceMemoBuilder.Append($"有{equipmentSources.Count - invalidEquipmentSources.Count}条数据被成功导入！\r\n");
             }
 
-            return invalidUserMemoBuilder.ToString();
+            return invalidEquipmentSourceMemoBuilder.ToString();
         }
 
         private async Task<List<ImporEquipmentSourceDto>> CreateEquipmentSources(List<ImporEquipmentSourceDto> importDtos)

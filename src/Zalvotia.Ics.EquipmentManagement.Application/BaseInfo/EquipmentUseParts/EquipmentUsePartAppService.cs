@@ -49,8 +49,8 @@ public class EquipmentUsePartAppService:CrudAppService<EquipmentUsePart,Equipmen
     /// <returns></returns>
     public virtual async Task<ListResultDto<EquipmentUsePartDto>> GetAllListAsync()
     {
-        var settings = await _repository.GetListAsync();
+        var list = await _repository.GetListAsync();
 
-        return new ListResultDto<EquipmentUsePartDto>(ObjectMapper.Map<List<EquipmentUsePart>, List<EquipmentUsePartDto>>(settings));
+        return new ListResultDto<EquipmentUsePartDto>(ObjectMapper.Map<List<EquipmentUsePart>, List<EquipmentUsePartDto>>(list));
     }
 }

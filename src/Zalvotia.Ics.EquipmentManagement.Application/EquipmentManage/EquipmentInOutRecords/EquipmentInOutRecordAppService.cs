@@ -55,11 +55,11 @@ public class EquipmentInOutRecordAppService : CrudAppService<
     {
         await CheckGetListPolicyAsync();
 
-        var questions = await _repository.GetListAsync();
+        var list = await _repository.GetListAsync();
 
         return new ListResultDto<EquipmentInOutRecordDto>
         (
-            ObjectMapper.Map<List<EquipmentInOutRecord>, List<EquipmentInOutRecordDto>>(questions)
+            ObjectMapper.Map<List<EquipmentInOutRecord>, List<EquipmentInOutRecordDto>>(list)
         );
     }
 

@@ -22,8 +22,8 @@ namespace Zalvotia.Ics.EquipmentManagement.EquipmentManage.EquipmentTestRecords
 
         protected override async Task<IQueryable<EquipmentTestRecord>> CreateFilteredQueryAsync(EquipmentTestRecordGetListInput input)
         {
-            var employees = await base.CreateFilteredQueryAsync(input);
-            return employees
+            var query = await base.CreateFilteredQueryAsync(input);
+            return query
                 .WhereIf(
                    input.EquipmentInfoId.HasValue,x => x.EquipmentInfoId == input.EquipmentInfoId
                 );
@@ -49,9 +49,9 @@ namespace Zalvotia.Ics.EquipmentManagement.EquipmentManage.EquipmentTestRecords
         public async virtual Task<ListResultDto<EquipmentTestRecordDto>> GetAllListAsync()
         {
             await CheckGetListPolicyAsync();
-            var entitys = await _repository.GetListAsync();
+            var list = await _repository.GetListAsync();
             return new ListResultDto<EquipmentTestRecordDto>(
-               ObjectMapper.Map<List<EquipmentTestRecord>, List<EquipmentTestRecordDto>>(entitys)
+               ObjectMapper.Map<List<EquipmentTestRecord>, List<EquipmentTestRecordDto>>(list)
             );
         }
     }

@@ -7,5 +7,5 @@ namespace Zalvotia.Ics.EquipmentManagement.EquipmentManage.EquipmentInfos.Export
 
 public interface IEquipmentInfoExcelExporter
 {
-    Task<FileInfoModel> ExportToFile(List<EquipmentInfoDto> equipmentSources);
+    Task<FileInfoModel> ExportToFile(List<EquipmentInfoDto> equipmentInfos);
 }

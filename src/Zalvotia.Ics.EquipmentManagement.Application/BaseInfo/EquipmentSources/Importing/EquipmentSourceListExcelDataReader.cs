@@ -23,20 +23,20 @@ public class EquipmentSourceListExcelDataReader : NpoiExcelImporterBase<ImporEqu
         }
 
         var exceptionMessage = new StringBuilder();
-        var equipmentSources = new ImporEquipmentSourceDto();
+        var equipmentSource = new ImporEquipmentSourceDto();
 
         try
         {
-            equipmentSources.ExcelRowIndex = row + 1;
-            equipmentSources.Name = GetRequiredValueFromRowOrNull(worksheet, row, 0, "Name", exceptionMessage);
-            equipmentSources.No = GetRequiredValueFromRowOrNull(worksheet, row, 1, "No", exceptionMessage);
-            equipmentSources.Exception = exceptionMessage.ToString();
+            equipmentSource.ExcelRowIndex = row + 1;
+            equipmentSource.Name = GetRequiredValueFromRowOrNull(worksheet, row, 0, "Name", exceptionMessage);
+            equipmentSource.No = GetRequiredValueFromRowOrNull(worksheet, row, 1, "No", exceptionMessage);
+            equipmentSource.Exception = exceptionMessage.ToString();
         }
         catch (System.Exception exception)
         {
-            equipmentSources.Exception = exception.Message;
+            equipmentSource.Exception = exception.Message;
         }
 
-        return equipmentSources;
+        return equipmentSource;
     }
 }

@@ -23,9 +23,9 @@ public class EquipmentInfoExcelExporter : NpoiExcelExporterBase, IEquipmentInfoE
     /// <summary>
     /// excel导出到文件
     /// </summary>
-    /// <param name="equipmentSources"></param>
+    /// <param name="equipmentInfos"></param>
     /// <returns></returns>
-    public virtual async Task<FileInfoModel> ExportToFile(List<EquipmentInfoDto> equipmentSources)
+    public virtual async Task<FileInfoModel> ExportToFile(List<EquipmentInfoDto> equipmentInfos)
     {
         return await CreateExcelPackage(
             "设备数据.xlsx",
@@ -52,7 +52,7 @@ public class EquipmentInfoExcelExporter : NpoiExcelExporterBase, IEquipmentInfoE
                 AddHeader(sheet, headers);
 
                 AddObjects(
-                    sheet, 2, equipmentSources,
+                    sheet, 2, equipmentInfos,
                     _ => _.Code,
                     _ => _.EquipmentNameName,
                     _ => _.Model,
