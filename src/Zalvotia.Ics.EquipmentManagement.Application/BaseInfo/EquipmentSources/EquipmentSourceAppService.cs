@@ -155,7 +155,7 @@ namespace Zalvotia.Ics.EquipmentManagement.BaseInfo.EquipmentSources
             var query = await CreateFilteredQueryAsync(input);
 
             var data = await AsyncExecuter.ToListAsync(query);
-            var dtos = new List<EquipmentSourceDto>(ObjectMapper.Map<List<Domain.EquipmentSource>, List<EquipmentSourceDto>>(data));
+            var dtos = ObjectMapper.Map<List<Domain.EquipmentSource>, List<EquipmentSourceDto>>(data);
 
             return await _equipmentSourceExcelExporter.ExportToFile(dtos);
         }

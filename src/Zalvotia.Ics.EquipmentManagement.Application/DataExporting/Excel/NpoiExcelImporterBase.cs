@@ -107,7 +107,7 @@ public abstract class NpoiExcelImporterBase<TEntity>
             cell.SetCellType((CellType)cellType);
         }
 
-        var value = worksheet.GetRow(row).GetCell(column).StringCellValue;
+        var value = cell.StringCellValue;
 
         if (value != null && !string.IsNullOrWhiteSpace(value))
         {

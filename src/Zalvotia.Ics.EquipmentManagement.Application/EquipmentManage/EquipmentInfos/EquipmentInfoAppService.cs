@@ -330,8 +330,7 @@ namespace Zalvotia.Ics.EquipmentManagement.EquipmentManage.EquipmentInfos
         {
             await CheckGetListPolicyAsync();
             var dtos = await GetExcelListAsync(input);
-            FileInfoModel fileInfoModel = await _equipmentInfoExcelExporter.ExportToFile(dtos);
-            return fileInfoModel;
+            return await _equipmentInfoExcelExporter.ExportToFile(dtos);
         }
     }
 }
